@@ -2,6 +2,26 @@ namespace Interop.SKINPPDOTNETLib
 {
     using System.Runtime.InteropServices;
 
+    internal sealed partial class _ISkinPPDotNetEvents_EventProvider
+    {
+        private void Finalize()
+        {
+            lock (this)
+            {
+                // Init has run once the connection point is set; before that the sink list is null.
+                if (m_ConnectionPoint == null)
+                {
+                    return;
+                }
+                foreach (_ISkinPPDotNetEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+                {
+                    m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                }
+                Marshal.ReleaseComObject(m_ConnectionPoint);
+            }
+        }
+    }
+
     /// <summary>
     /// Field order and Pack=4 must match the component's native struct layout; reordering,
     /// inserting or retyping a field shifts every later offset the component reads.

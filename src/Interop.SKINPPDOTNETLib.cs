@@ -55,6 +55,19 @@ namespace Interop.SKINPPDOTNETLib
 		}
 	}
 
+	[ComImport()]
+	[Guid("30678928-E96F-4410-B48C-750FD9461DA2")]
+	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+	public interface _ISkinPPDotNetEvents
+	{
+	}
+
+	[ComVisible(false)]
+	[ComEventInterface(typeof(_ISkinPPDotNetEvents), typeof(_ISkinPPDotNetEvents_EventProvider))]
+	public interface _ISkinPPDotNetEvents_Event
+	{
+	}
+
 	[Guid("EDE36914-FE3E-4AE5-B293-B16AF4EE553B")]
 	public enum HOOKAPI_STYLE
 	{
@@ -187,6 +200,13 @@ namespace Interop.SKINPPDOTNETLib
 
 		[DispId(28)]
 		bool SetRedraw([In] int hWnd, [In] bool bRedraw);
+	}
+
+	[ComImport()]
+	[Guid("CE0ACA00-C12C-41F5-8656-51D4FA4F9330")]
+	[CoClass(typeof(SkinPPDotNetClass))]
+	public interface SkinPPDotNet : ISkinPPDotNet, _ISkinPPDotNetEvents_Event
+	{
 	}
 
 	[ComImport()]
