@@ -7,7 +7,8 @@
  * The object's vtable is IUnknown, IDispatch (E_NOTIMPL) and then ISkinPPDotNet's methods in
  * declaration order; each returns an HRESULT and takes this, the arguments and a pointer for
  * the return value. Strings are BSTRs (UTF-16 with a 4-byte byte length before them), bools
- * VARIANT_BOOLs, colours OLE_COLOR 0x00BBGGRR.
+ * VARIANT_BOOLs, colours OLE_COLOR 0x00BBGGRR. The object is also the connection point container
+ * of its event interface, whose connection point keeps the sinks advised on it.
  */
 #include <stddef.h>
 #include <stdio.h>
@@ -26,6 +27,7 @@ typedef struct { unsigned int d1; unsigned short d2, d3; unsigned char d4[8]; } 
 #define E_POINTER ((HRESULT)0x80004003)
 #define E_OUTOFMEMORY ((HRESULT)0x8007000E)
 #define REGDB_E_CLASSNOTREG ((HRESULT)0x80040154)
+#define CONNECT_E_NOCONNECTION ((HRESULT)0x80040200)
 #define VTRUE ((VARIANT_BOOL)-1)
 #define VFALSE ((VARIANT_BOOL)0)
 #define VB(x) ((x) ? VTRUE : VFALSE)
@@ -33,14 +35,30 @@ typedef struct { unsigned int d1; unsigned short d2, d3; unsigned char d4[8]; } 
 
 static const GUID CLSID_SkinPPDotNet = { 0x61190B0A, 0xC711, 0x4167, { 0x93, 0x38, 0xE4, 0xC4, 0xE7, 0x69, 0xD1, 0x58 } };
 static const GUID IID_ISkinPPDotNet = { 0xCE0ACA00, 0xC12C, 0x41F5, { 0x86, 0x56, 0x51, 0xD4, 0xFA, 0x4F, 0x93, 0x30 } };
+static const GUID IID__ISkinPPDotNetEvents = { 0x30678928, 0xE96F, 0x4410, { 0xB4, 0x8C, 0x75, 0x0F, 0xD9, 0x46, 0x1D, 0xA2 } };
+static const GUID IID_IConnectionPointContainer = { 0xB196B284, 0xBAB4, 0x101A, { 0xB6, 0x9C, 0x00, 0xAA, 0x00, 0x34, 0x1D, 0x07 } };
+static const GUID IID_IConnectionPoint = { 0xB196B286, 0xBAB4, 0x101A, { 0xB6, 0x9C, 0x00, 0xAA, 0x00, 0x34, 0x1D, 0x07 } };
 static const GUID IID_IUnknown = { 0x00000000, 0x0000, 0x0000, { 0xC0, 0, 0, 0, 0, 0, 0, 0x46 } };
 static const GUID IID_IDispatch = { 0x00020400, 0x0000, 0x0000, { 0xC0, 0, 0, 0, 0, 0, 0, 0x46 } };
 
 /* A table of window handles and the resource IDs given to them. */
-typedef struct { int count, size; int (*pairs)[2]; } ResTable;
+typedef struct { int count; int (*pairs)[2]; } ResTable;
+
+/* Any COM object: its vtable starts with QueryInterface, AddRef and Release. */
+typedef struct { unsigned int (**vtbl)(); } Unknown;
+
+/* The connection point of the event interface; a cookie is a sink's index plus one. */
+typedef struct {
+	void **vtbl;
+	int refs;
+	int count;
+	Unknown **sinks;
+} ConnectionPoint;
 
 typedef struct {
 	void **vtbl;
+	void **containerVtbl;
+	ConnectionPoint *events;
 	int refs;
 	int skinLoaded;
 	int hookApi;
@@ -134,17 +152,13 @@ static HRESULT resSet(ResTable *t, int hWnd, int id, int *ret)
 {
 	int *slot = resFind(t, hWnd);
 	if (!slot) {
-		if (t->count == t->size) {
-			int size = t->size ? t->size * 2 : 8;
-			void *pairs = realloc(t->pairs, size * sizeof *t->pairs);
-			if (!pairs)
-				return E_OUTOFMEMORY;
-			t->pairs = pairs;
-			t->size = size;
-		}
-		slot = &t->pairs[t->count][1];
+		void *pairs = realloc(t->pairs, (t->count + 1) * sizeof *t->pairs);
+		if (!pairs)
+			return E_OUTOFMEMORY;
+		t->pairs = pairs;
 		t->pairs[t->count][0] = hWnd;
-		t->pairs[t->count++][1] = 0;
+		t->pairs[t->count][1] = 0;
+		slot = &t->pairs[t->count++][1];
 	}
 	*ret = *slot;
 	*slot = id;
@@ -167,12 +181,23 @@ static void reset(SkinObject *o)
 	o->hookApiStyle = HOOKAPISTYLE_ALL;
 }
 
+static unsigned int PointRelease(ConnectionPoint *p);
+
+static int sameGuid(const GUID *a, const GUID *b)
+{
+	return !memcmp(a, b, sizeof *a);
+}
+
 static HRESULT QueryInterface(SkinObject *o, const GUID *iid, void **out)
 {
 	if (!out)
 		return E_POINTER;
-	if (memcmp(iid, &IID_IUnknown, sizeof *iid) && memcmp(iid, &IID_IDispatch, sizeof *iid)
-		&& memcmp(iid, &IID_ISkinPPDotNet, sizeof *iid)) {
+	if (sameGuid(iid, &IID_IConnectionPointContainer)) {
+		o->refs++;
+		*out = &o->containerVtbl;
+		return S_OK;
+	}
+	if (!sameGuid(iid, &IID_IUnknown) && !sameGuid(iid, &IID_IDispatch) && !sameGuid(iid, &IID_ISkinPPDotNet)) {
 		*out = NULL;
 		return E_NOINTERFACE;
 	}
@@ -190,8 +215,9 @@ static unsigned int Release(SkinObject *o)
 {
 	unsigned int refs = --o->refs;
 	if (!refs) {
-		free(o->resIds.pairs);
-		free(o->freeResIds.pairs);
+		if (o->events)
+			PointRelease(o->events);
+		reset(o);
 		free(o);
 	}
 	return refs;
@@ -387,6 +413,111 @@ static void *skinVtbl[] = {
 	WindowCall /* SetRedraw */,
 };
 
+static HRESULT PointQueryInterface(ConnectionPoint *p, const GUID *iid, void **out)
+{
+	if (!sameGuid(iid, &IID_IUnknown) && !sameGuid(iid, &IID_IConnectionPoint)) {
+		*out = NULL;
+		return E_NOINTERFACE;
+	}
+	p->refs++;
+	*out = p;
+	return S_OK;
+}
+
+static unsigned int PointAddRef(ConnectionPoint *p)
+{
+	return ++p->refs;
+}
+
+static unsigned int PointRelease(ConnectionPoint *p)
+{
+	unsigned int refs = --p->refs;
+	int i;
+	if (!refs) {
+		for (i = 0; i < p->count; i++)
+			if (p->sinks[i])
+				p->sinks[i]->vtbl[2](p->sinks[i]);
+		free(p->sinks);
+		free(p);
+	}
+	return refs;
+}
+
+static HRESULT GetConnectionInterface(ConnectionPoint *p, GUID *iid)
+{
+	*iid = IID__ISkinPPDotNetEvents;
+	return S_OK;
+}
+
+static HRESULT Advise(ConnectionPoint *p, Unknown *sink, unsigned int *cookie)
+{
+	Unknown **sinks = realloc(p->sinks, (p->count + 1) * sizeof *sinks);
+	if (!sinks)
+		return E_OUTOFMEMORY;
+	sink->vtbl[1](sink);
+	p->sinks = sinks;
+	p->sinks[p->count++] = sink;
+	*cookie = p->count;
+	return S_OK;
+}
+
+static HRESULT Unadvise(ConnectionPoint *p, unsigned int cookie)
+{
+	Unknown *sink = cookie >= 1 && cookie <= (unsigned int)p->count ? p->sinks[cookie - 1] : NULL;
+	if (!sink)
+		return CONNECT_E_NOCONNECTION;
+	p->sinks[cookie - 1] = NULL;
+	sink->vtbl[2](sink);
+	return S_OK;
+}
+
+static void *pointVtbl[] = {
+	PointQueryInterface, PointAddRef, PointRelease,
+	GetConnectionInterface, NotImplemented /* GetConnectionPointContainer */,
+	Advise, Unadvise, NotImplemented /* EnumConnections */,
+};
+
+#define CONTAINER_OBJECT(self) ((SkinObject *)((char *)(self) - offsetof(SkinObject, containerVtbl)))
+
+static HRESULT ContainerQueryInterface(void *self, const GUID *iid, void **out)
+{
+	return QueryInterface(CONTAINER_OBJECT(self), iid, out);
+}
+
+static unsigned int ContainerAddRef(void *self)
+{
+	return AddRef(CONTAINER_OBJECT(self));
+}
+
+static unsigned int ContainerRelease(void *self)
+{
+	return Release(CONTAINER_OBJECT(self));
+}
+
+/* The event interface is the only one with a connection point; the object keeps it. */
+static HRESULT FindConnectionPoint(void *self, const GUID *iid, ConnectionPoint **out)
+{
+	SkinObject *o = CONTAINER_OBJECT(self);
+	*out = NULL;
+	if (!sameGuid(iid, &IID__ISkinPPDotNetEvents))
+		return CONNECT_E_NOCONNECTION;
+	if (!o->events) {
+		o->events = calloc(1, sizeof *o->events);
+		if (!o->events)
+			return E_OUTOFMEMORY;
+		o->events->vtbl = pointVtbl;
+		o->events->refs = 1;
+	}
+	*out = o->events;
+	PointAddRef(o->events);
+	return S_OK;
+}
+
+static void *containerVtbl[] = {
+	ContainerQueryInterface, ContainerAddRef, ContainerRelease,
+	NotImplemented /* EnumConnectionPoints */, FindConnectionPoint,
+};
+
 HRESULT CoCreateInstance(const GUID *clsid, void *outer, unsigned int context, const GUID *iid, void **out)
 {
 	SkinObject *o;
@@ -394,12 +525,13 @@ HRESULT CoCreateInstance(const GUID *clsid, void *outer, unsigned int context, c
 	if (!out)
 		return E_POINTER;
 	*out = NULL;
-	if (memcmp(clsid, &CLSID_SkinPPDotNet, sizeof *clsid))
+	if (!sameGuid(clsid, &CLSID_SkinPPDotNet))
 		return REGDB_E_CLASSNOTREG;
 	o = calloc(1, sizeof *o);
 	if (!o)
 		return E_OUTOFMEMORY;
 	o->vtbl = skinVtbl;
+	o->containerVtbl = containerVtbl;
 	reset(o);
 	o->refs = 1;
 	hr = QueryInterface(o, iid, out);

@@ -1,6 +1,8 @@
 namespace Interop.SKINPPDOTNETLib.Tests
 {
 	using System.IO;
+	using System.Reflection;
+	using System.Runtime.InteropServices;
 	using Xunit;
 
 	/// <summary>
@@ -129,6 +131,40 @@ namespace Interop.SKINPPDOTNETLib.Tests
 			Assert.True(skin.DrawSkinImage(ref image));
 			image.bstrPictureName = "";
 			Assert.False(skin.DrawSkinImage(ref image));
+		}
+
+		[Fact]
+		public void EventProviderUnadvisesItsSinksAndReleasesTheConnectionPointOnDispose()
+		{
+			ComEventInterfaceAttribute events = (ComEventInterfaceAttribute)System.Attribute.GetCustomAttribute(typeof(_ISkinPPDotNetEvents_Event), typeof(ComEventInterfaceAttribute));
+			Assert.Equal(typeof(_ISkinPPDotNetEvents), events.SourceInterface);
+			BindingFlags members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			// The runtime creates the provider on the component; before Init, Dispose has nothing to release.
+			SkinPPDotNet skin = NewSkin(false);
+			System.IDisposable provider = (System.IDisposable)System.Activator.CreateInstance(events.EventProvider, members, null, new object[] { skin }, null);
+			provider.Dispose();
+			events.EventProvider.GetMethod("Init", members).Invoke(provider, null);
+			UCOMIConnectionPoint point = (UCOMIConnectionPoint)events.EventProvider.GetField("m_ConnectionPoint", members).GetValue(provider);
+			System.Guid eventInterface;
+			point.GetConnectionInterface(out eventInterface);
+			Assert.Equal(typeof(_ISkinPPDotNetEvents).GUID, eventInterface);
+
+			_ISkinPPDotNetEvents_SinkHelper sink = (_ISkinPPDotNetEvents_SinkHelper)System.Activator.CreateInstance(typeof(_ISkinPPDotNetEvents_SinkHelper), true);
+			int refs = References(sink);
+			point.Advise(sink, out sink.m_dwCookie);
+			Assert.Equal(refs + 1, References(sink));
+			((System.Collections.ArrayList)events.EventProvider.GetField("m_aEventSinkHelpers", members).GetValue(provider)).Add(sink);
+			provider.Dispose();
+			Assert.Equal(refs, References(sink));
+			// The released wrapper is gone: the component's connection point comes back in a new one.
+			System.IDisposable second = (System.IDisposable)System.Activator.CreateInstance(events.EventProvider, members, null, new object[] { skin }, null);
+			events.EventProvider.GetMethod("Init", members).Invoke(second, null);
+			Assert.NotSame(point, events.EventProvider.GetField("m_ConnectionPoint", members).GetValue(second));
+		}
+
+		private static int References(object managed)
+		{
+			return Marshal.Release(Marshal.GetIUnknownForObject(managed));
 		}
 	}
 }
