@@ -193,16 +193,14 @@ static HRESULT QueryInterface(SkinObject *o, const GUID *iid, void **out)
 	if (!out)
 		return E_POINTER;
 	if (sameGuid(iid, &IID_IConnectionPointContainer)) {
-		o->refs++;
 		*out = &o->containerVtbl;
-		return S_OK;
-	}
-	if (!sameGuid(iid, &IID_IUnknown) && !sameGuid(iid, &IID_IDispatch) && !sameGuid(iid, &IID_ISkinPPDotNet)) {
+	} else if (sameGuid(iid, &IID_IUnknown) || sameGuid(iid, &IID_IDispatch) || sameGuid(iid, &IID_ISkinPPDotNet)) {
+		*out = o;
+	} else {
 		*out = NULL;
 		return E_NOINTERFACE;
 	}
 	o->refs++;
-	*out = o;
 	return S_OK;
 }
 

@@ -141,7 +141,8 @@ namespace Interop.SKINPPDOTNETLib.Tests
 			BindingFlags members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 			// The runtime creates the provider on the component; before Init, Dispose has nothing to release.
 			SkinPPDotNet skin = NewSkin(false);
-			System.IDisposable provider = (System.IDisposable)System.Activator.CreateInstance(events.EventProvider, members, null, new object[] { skin }, null);
+			System.Func<System.IDisposable> newProvider = () => (System.IDisposable)System.Activator.CreateInstance(events.EventProvider, members, null, new object[] { skin }, null);
+			System.IDisposable provider = newProvider();
 			provider.Dispose();
 			events.EventProvider.GetMethod("Init", members).Invoke(provider, null);
 			UCOMIConnectionPoint point = (UCOMIConnectionPoint)events.EventProvider.GetField("m_ConnectionPoint", members).GetValue(provider);
@@ -157,7 +158,7 @@ namespace Interop.SKINPPDOTNETLib.Tests
 			provider.Dispose();
 			Assert.Equal(refs, References(sink));
 			// The released wrapper is gone: the component's connection point comes back in a new one.
-			System.IDisposable second = (System.IDisposable)System.Activator.CreateInstance(events.EventProvider, members, null, new object[] { skin }, null);
+			System.IDisposable second = newProvider();
 			events.EventProvider.GetMethod("Init", members).Invoke(second, null);
 			Assert.NotSame(point, events.EventProvider.GetField("m_ConnectionPoint", members).GetValue(second));
 		}
