@@ -26,14 +26,11 @@ namespace Interop.SKINPPDOTNETLib
 
 		private void Init()
 		{
-			System.Runtime.InteropServices.UCOMIConnectionPoint tmp = null;
-			// The GUID bytes pick the connection point that sinks are advised on; changing them
-			// makes FindConnectionPoint fail to find the event interface.
-			System.Guid g = new System.Guid(new byte[] { 0x28, 0x89, 0x67, 0x30, 0x6F, 0xE9, 0x10, 0x44, 0xB4, 0x8C, 0x75, 0x0F, 0xD9, 0x46, 0x1D, 0xA2 });
+			// The event interface's GUID picks the connection point that sinks are advised on.
+			System.Guid eventInterface = typeof(_ISkinPPDotNetEvents).GUID;
 			// FindConnectionPoint throws if the container does not expose this interface, so Init
 			// is only safe after the constructor has stored a container that does.
-			m_ConnectionPointContainer.FindConnectionPoint(ref   g, out   tmp);
-			m_ConnectionPoint = (System.Runtime.InteropServices.UCOMIConnectionPoint)tmp;
+			m_ConnectionPointContainer.FindConnectionPoint(ref eventInterface, out m_ConnectionPoint);
 			// The sink list is created here rather than in the constructor, so it stays null until
 			// Init runs; code touching it must call Init first.
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
