@@ -150,7 +150,7 @@ namespace Interop.SKINPPDOTNETLib
 		bool SetDialogEraseBkgnd([In] int hWnd, [In] bool bErase);
 
 		[DispId(15)]
-		bool SetCustomDraw([In]   int hWnd, [In] bool bCustomDraw);
+		bool SetCustomDraw([In] int hWnd, [In] bool bCustomDraw);
 
 		[DispId(16)]
 		bool SetRgnEnable([In] int hWnd, [In] bool bRgnEnable);
