@@ -6,7 +6,7 @@ namespace Interop.SKINPPDOTNETLib.Tests
 	using Xunit;
 
 	/// <summary>
-	/// One test a job, each on the component as a program creates it: new SkinPPDotNet().
+	/// Each test drives the component as a program creates it: new SkinPPDotNet().
 	/// </summary>
 	public class SkinPPDotNetTests : System.IDisposable
 	{
